@@ -130,6 +130,13 @@ public class AddAdsIds : MonoBehaviour
         }
     }
 
+    void Start()
+    {
+        // Awake has read the stored ids; these may store newer ones for the next Awake.
+        StartCoroutine(DownloadJson());
+        StartCoroutine(CheckCB_Cross_Permission());
+    }
+
     /// <summary>
     /// When banners are switched off, both ShowBanner and HideBanner destroy the banner instead.
     /// </summary>
