@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine's state is static, as Unity's is: one test at a time, each on a fresh engine.
@@ -78,6 +80,96 @@ public abstract class SceneTest : IDisposable
             go.AddComponent<GeneralScript>().reportEmail = "reports@games.example";
         });
         return ads;
+    }
+
+    /// <summary>
+    /// A scene with the sound manager and the controller T, every object, component, sprite and
+    /// clip its inspector names filled in as the scene would (arrays of three), then setup.
+    /// </summary>
+    protected static T Scene<T>(Action<T> setup = null) where T : MonoBehaviour
+    {
+        T controller = null;
+        EngineHost.Build(() =>
+        {
+            Fill(Make("SoundManager", null, typeof(AudioSource)).AddComponent<SoundManager>());
+            controller = Fill(Add<T>(typeof(T).Name));
+            if (setup != null)
+            {
+                setup(controller);
+            }
+        });
+        EngineHost.Step(0.02f);
+        return controller;
+    }
+
+    protected static T Fill<T>(T component) where T : Component
+    {
+        foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+        {
+            Type type = field.FieldType;
+            if (field.GetValue(component) == null && type.IsArray && Fillable(type.GetElementType()))
+            {
+                Array array = Array.CreateInstance(type.GetElementType(), 3);
+                for (int i = 0; i < 3; i++)
+                {
+                    array.SetValue(Made(type.GetElementType(), field.Name + i, component.transform), i);
+                }
+                field.SetValue(component, array);
+            }
+            else if (field.GetValue(component) == null && Fillable(type))
+            {
+                field.SetValue(component, Made(type, field.Name, component.transform));
+            }
+        }
+        return component;
+    }
+
+    static bool Fillable(Type type)
+    {
+        return type == typeof(GameObject) || type == typeof(Sprite) || type == typeof(AudioClip) || typeof(Component).IsAssignableFrom(type);
+    }
+
+    static object Made(Type type, string name, Transform parent)
+    {
+        if (type == typeof(Sprite) || type == typeof(AudioClip))
+        {
+            UnityEngine.Object asset = (UnityEngine.Object)Activator.CreateInstance(type);
+            asset.name = name;
+            return asset;
+        }
+        GameObject go = Make(name, parent, typeof(Image));
+        if (type == typeof(GameObject))
+        {
+            return go;
+        }
+        Component component = type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
+        if (component is Animation animation)
+        {
+            animation.clip = new AnimationClip { name = name };
+        }
+        return component;
+    }
+
+    /// <summary>
+    /// The clip the sound manager plays now.
+    /// </summary>
+    protected static string Sound { get { AudioClip clip = SoundManager.Instance.GetComponent<AudioSource>().clip; return clip == null ? null : clip.name; } }
+
+    /// <summary>
+    /// The scene's drag and drop, under a camera that maps one screen pixel to one world unit.
+    /// </summary>
+    protected static DragAndDropCaltalia Drag()
+    {
+        GameObject eye = Make("Main Camera", null, typeof(Camera));
+        eye.tag = "MainCamera";
+        eye.transform.position = new Vector3(960, 540, -10);
+        eye.GetComponent<Camera>().orthographicSize = 540;
+        DragAndDropCaltalia drag = Add<DragAndDropCaltalia>("DragAndDrop");
+        drag.ItemParent = Make("ItemParent", null, typeof(RectTransform));
+        drag.CurrentScroll = Add<ScrollRect>("Scroll");
+        drag.dropSound = Add<AudioSource>("DropSound");
+        drag.bucketSound = Add<AudioSource>("BucketSound");
+        return drag;
     }
 
     protected static T Add<T>(string name, Transform parent = null) where T : Component
