@@ -11,7 +11,7 @@ public class AdsTests : SceneTest
 
     static string Entry(string id, int counter)
     {
-        return "{\"AppTitle\":\"Town\",\"Id\":\"" + id + "\",\"updateCounter\":\"" + counter + "\",\"show_banner\":\"0\",\"banner_type\":\"2\","
+        return "{\"Id\":\"" + id + "\",\"updateCounter\":\"" + counter + "\",\"show_banner\":\"0\",\"banner_type\":\"2\","
             + "\"admobBanner\":\"remote-banner-" + counter + "\",\"unityId\":\"remote-unity\"}";
     }
 

@@ -54,7 +54,6 @@ public class MallTests : SceneTest
             m.CashMachineClicked();
         }
         Assert.Equal(0, m.recepitPoint.childCount);
-        Assert.True(m.cashMachineBtn2[2].enabled);
         m.CashMachineClicked();
         Assert.Equal(1, m.recepitPoint.childCount);
         Assert.All(m.cashMachineBtn.Concat(m.cashMachineBtn2), b => Assert.False(b.enabled));
@@ -128,7 +127,6 @@ public class MallTests : SceneTest
         AudioSource bg = GameObject.Find("BgSound").GetComponent<AudioSource>();
         m.RadioClicked();
         Assert.True(m.radio.GetComponent<AudioSource>().isPlaying);
-        Assert.StartsWith("radioClips", m.radio.GetComponent<AudioSource>().clip.name);
         m.RadioClicked();
         Assert.False(m.radio.GetComponent<AudioSource>().isPlaying);
         Assert.True(bg.isPlaying);

@@ -32,9 +32,7 @@ public abstract class SceneTest : IDisposable
         Console.SetOut(console);
     }
 
-    /// <summary>
-    /// Steps frames until the condition holds, for at most ten seconds of real time (downloads).
-    /// </summary>
+    // For downloads: frames until the condition holds, for ten seconds of real time at most.
     protected static void StepUntil(Func<bool> condition)
     {
         Stopwatch clock = Stopwatch.StartNew();
@@ -72,7 +70,6 @@ public abstract class SceneTest : IDisposable
             ads.moreGames = "https://games.example/more";
             ads.privacypolicy = "https://games.example/privacy";
             ads.ratesusAndroid = "https://games.example/rate-android";
-            ads.ratesusIOS = "https://games.example/rate-ios";
             ads.adsIdsDropboxLink = idsUrl;
             ads.CB_permissionUrl = permissionUrl;
             ads.InAppIds = new[] { new InAppKeys { removeads = true }, new InAppKeys { unLockAll = true } };
@@ -91,7 +88,7 @@ public abstract class SceneTest : IDisposable
         T controller = null;
         EngineHost.Build(() =>
         {
-            Fill(Make("SoundManager", null, typeof(AudioSource)).AddComponent<SoundManager>());
+            Sounds();
             controller = Fill(Add<T>(typeof(T).Name));
             if (setup != null)
             {
@@ -100,6 +97,11 @@ public abstract class SceneTest : IDisposable
         });
         EngineHost.Step(0.02f);
         return controller;
+    }
+
+    protected static SoundManager Sounds()
+    {
+        return Fill(Make("SoundManager", null, typeof(AudioSource)).AddComponent<SoundManager>());
     }
 
     protected static T Fill<T>(T component) where T : Component
@@ -167,9 +169,19 @@ public abstract class SceneTest : IDisposable
         DragAndDropCaltalia drag = Add<DragAndDropCaltalia>("DragAndDrop");
         drag.ItemParent = Make("ItemParent", null, typeof(RectTransform));
         drag.CurrentScroll = Add<ScrollRect>("Scroll");
-        drag.dropSound = Add<AudioSource>("DropSound");
-        drag.bucketSound = Add<AudioSource>("BucketSound");
+        drag.dropSound = Source("DropSound");
+        drag.bucketSound = Source("BucketSound");
         return drag;
+    }
+
+    /// <summary>
+    /// An audio source holding a clip of its own name.
+    /// </summary>
+    protected static AudioSource Source(string name, Transform parent = null)
+    {
+        AudioSource source = Add<AudioSource>(name, parent);
+        source.clip = new AudioClip { name = name };
+        return source;
     }
 
     protected static T Add<T>(string name, Transform parent = null) where T : Component

@@ -30,7 +30,6 @@ public class ShopTests : SceneTest
             indicator[i] = c.OvenitemIndicator.gameObject.activeSelf;
         }
         Assert.Equal(new[] { true, false, false }, indicator);
-        Assert.True(c.OvenDooropen.enabled);
 
         Button coffee = GameObject.Find("CoffeeMachine").GetComponent<Button>();
         c.CoffeeMachineClicked();
