@@ -102,10 +102,7 @@ namespace UnityEngine
         public static GameObject Prefab(GameObject go)
         {
             go.isPrefab = true;
-            foreach (Transform t in go.GetComponentsInChildren<Transform>())
-            {
-                objects.Remove(t.gameObject);
-            }
+            objects.RemoveAll(o => o.transform.IsChildOf(go.transform));
             return go;
         }
 

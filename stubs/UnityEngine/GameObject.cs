@@ -30,7 +30,6 @@ namespace UnityEngine
 
         GameObject(bool unregistered) { }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return _activeSelf; } }
         public bool activeInHierarchy
         {
@@ -164,11 +163,11 @@ namespace UnityEngine
             bool received = false;
             foreach (Component c in components.ToArray())
             {
-                MethodInfo method = c is MonoBehaviour ? EngineHost.FindMethod(c.GetType(), methodName, value == null ? 0 : 1) : null;
-                if (method == null && c is MonoBehaviour)
+                if (!(c is MonoBehaviour))
                 {
-                    method = EngineHost.FindMethod(c.GetType(), methodName, 0);
+                    continue;
                 }
+                MethodInfo method = (value == null ? null : EngineHost.FindMethod(c.GetType(), methodName, 1)) ?? EngineHost.FindMethod(c.GetType(), methodName, 0);
                 if (method != null)
                 {
                     received = true;
