@@ -1,6 +1,7 @@
 // Stand-in for the iTween library (not served by NuGet): MoveTo moves the object over "time" seconds
 // to the given "x" / "y" / "z" (local when "islocal"), other axes kept, then sends a non-empty
-// "oncomplete" to "oncompletetarget". The move is linear; the ease type is not applied.
+// "oncomplete" to "oncompletetarget". The move is linear; the ease type is not applied. An object
+// has one move at a time: a MoveTo on a moving object replaces its move.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -30,7 +31,9 @@ public class iTween : MonoBehaviour
 
     public static void MoveTo(GameObject target, Hashtable args)
     {
-        iTween tween = target.AddComponent<iTween>();
+        iTween tween = target.GetComponent<iTween>() ?? target.AddComponent<iTween>();
+        tween.enabled = true;
+        tween.elapsed = 0;
         tween.args = args;
         tween.isLocal = args.Contains("islocal") && (bool)args["islocal"];
         tween.time = args.Contains("time") ? Convert.ToSingle(args["time"]) : 1f;
@@ -58,7 +61,7 @@ public class iTween : MonoBehaviour
         }
         if (t >= 1f)
         {
-            Destroy(this);
+            enabled = false;
             string oncomplete = args["oncomplete"] as string;
             if (!string.IsNullOrEmpty(oncomplete))
             {

@@ -279,11 +279,13 @@ public class MallTests : SceneTest
         ShoppingMall3 m = Scene<ShoppingMall3>(s => drag = Drag());
         GameObject gum = Make("Gum1", m.gumContainer, typeof(BoxCollider2D));
         gum.GetComponent<BoxCollider2D>().enabled = false;
-        Make("Gum2", m.gumContainer);
+        Make("Gum2", m.gumContainer, typeof(BoxCollider2D));
+        m.GumMachineClicked();
+        EngineHost.Run(0.3f);
         m.GumMachineClicked();
         EngineHost.Run(0.5f);
         Assert.Same(m.gumContainer, gum.transform.parent);
-        EngineHost.Run(0.6f);
+        EngineHost.Run(2f);
         Assert.Same(drag.ItemParent.transform, gum.transform.parent);
         Assert.Equal(m.gumContainer.TransformPoint(new Vector3(0.3f, -145, 0)), gum.transform.position);
         Assert.True(gum.GetComponent<BoxCollider2D>().enabled);
