@@ -116,7 +116,11 @@ public class AddAdsIds : MonoBehaviour
             _ironId = PlayerPrefs.GetString("ironSourceId", ironSourceId);
 
             more_games = moreGames;
+#if UNITY_IOS
+            rates_us = ratesusIOS;
+#else
             rates_us = ratesusAndroid;
+#endif
             privacy_policy = privacypolicy;
 
             keys = InAppIds;

@@ -115,11 +115,13 @@ public class Cafeteria : MonoBehaviour {
     public void JuicerBtnCliked() {
         try {
             // Each tap toggles the juicer; the coroutine started on "on" ends itself once the flag
-            // turns false.
+            // turns false. One still in its loop from a quick off and on is stopped first, so a
+            // single one juices on the next stop.
             juicerPlay = !juicerPlay;
             if (juicerPlay) {
                 JuicerSound.Play();
                 JuicerBtn.SetInteger("Click", 1);
+                StopCoroutine("JuiceRotate");
                 StartCoroutine("JuiceRotate");
 
             }

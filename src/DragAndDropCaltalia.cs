@@ -171,7 +171,7 @@ public class DragAndDropCaltalia : MonoBehaviour
         {
             // Only the first hit is checked; an item behind a blocked tag such as "surface" or
             // "Chair" cannot be picked there.
-            RaycastHit2D[] RH2AllCollider = Physics2D.RaycastAll(currentPosition, currentPosition,0.7f);
+            RaycastHit2D[] RH2AllCollider = Physics2D.RaycastAll(currentPosition, Vector2.zero,0.7f);
             if (RH2AllCollider.Length > 0)
             {
                 RaycastHit2D rh2Ddetails = RH2AllCollider[0];
@@ -209,7 +209,7 @@ public class DragAndDropCaltalia : MonoBehaviour
                                                         // throws.
                                                         draggedObject.GetComponent<Rigidbody2D>().simulated = true;
                                                         draggedObject.GetComponent<BoxCollider2D>().isTrigger = true;
-                                                        if (draggedObject.transform.parent.gameObject != null)
+                                                        if (draggedObject.transform.parent != null)
                                                         {
                                                             temp = draggedObject.transform.parent.gameObject;
 
@@ -361,7 +361,7 @@ public class DragAndDropCaltalia : MonoBehaviour
         }
         if (draggedObject != null)
         {
-            if (draggedObject.name == "Hair Dryer")
+            if (draggedObject.name == "Hair Dryer" || draggedObject.name == "Spray")
             {
                 if (draggedObject.GetComponent<AudioSource>())
                 {

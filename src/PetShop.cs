@@ -38,7 +38,7 @@ public class PetShop : MonoBehaviour
             tempCoco = Instantiate(coconutPrefabs, DragAndDropCaltalia.Instance.ItemParent.transform);
             tempCoco.transform.position = cocoGeneratePoint.position;
             // The tween rises to local y 7 relative to the new parent, not to the spawn point.
-            iTween.MoveTo(tempCoco, iTween.Hash("y", 7f, "time", 1.1, "eastype", iTween.EaseType.spring, "islocal", true));
+            iTween.MoveTo(tempCoco, iTween.Hash("y", 7f, "time", 1.1, "easetype", iTween.EaseType.spring, "islocal", true));
         }
     }
 

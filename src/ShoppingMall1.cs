@@ -338,11 +338,11 @@ public class ShoppingMall1 : MonoBehaviour
         // position mid-tween, so fast taps can reverse it.
         if (eyeMachine.transform.localPosition.y < 60)
         {
-            iTween.MoveTo(eyeMachine, iTween.Hash("y", 60f, "time", 1.5f, "eastype", iTween.EaseType.spring, "islocal", true, "oncomplete", string.Empty, "oncompletetarget", this.gameObject));
+            iTween.MoveTo(eyeMachine, iTween.Hash("y", 60f, "time", 1.5f, "easetype", iTween.EaseType.spring, "islocal", true, "oncomplete", string.Empty, "oncompletetarget", this.gameObject));
         }
         else
         {
-            iTween.MoveTo(eyeMachine, iTween.Hash("y", 0f, "time", 1.5f, "eastype", iTween.EaseType.spring, "islocal", true, "oncomplete", string.Empty, "oncompletetarget", this.gameObject));
+            iTween.MoveTo(eyeMachine, iTween.Hash("y", 0f, "time", 1.5f, "easetype", iTween.EaseType.spring, "islocal", true, "oncomplete", string.Empty, "oncompletetarget", this.gameObject));
         }
     }
 
@@ -354,13 +354,13 @@ public class ShoppingMall1 : MonoBehaviour
         if (handle.transform.localScale.x == 1)
         {
             handle.transform.localScale = new Vector3(-1, 1, 1);
-            iTween.MoveTo(screen, iTween.Hash("x", 130f, "time", 2f, "eastype", iTween.EaseType.spring, "islocal", true, "oncomplete", string.Empty, "oncompletetarget", this.gameObject));
+            iTween.MoveTo(screen, iTween.Hash("x", 130f, "time", 2f, "easetype", iTween.EaseType.spring, "islocal", true, "oncomplete", string.Empty, "oncompletetarget", this.gameObject));
         }
 
         else
         {
             handle.transform.localScale = new Vector3(1, 1, 1);
-            iTween.MoveTo(screen, iTween.Hash("x", 155f, "time", 2f, "eastype", iTween.EaseType.spring, "islocal", true, "oncomplete", string.Empty, "oncompletetarget", this.gameObject));
+            iTween.MoveTo(screen, iTween.Hash("x", 155f, "time", 2f, "easetype", iTween.EaseType.spring, "islocal", true, "oncomplete", string.Empty, "oncompletetarget", this.gameObject));
         }
     }
     #endregion

@@ -155,7 +155,7 @@ public class ShoppingMall2 : MonoBehaviour
 
             _tempCashBundle = Instantiate(cashBundle, cashGeneratePosition);
             _tempCashBundle.transform.localPosition = Vector3.zero;
-            iTween.MoveTo(_tempCashBundle, iTween.Hash("y", -34f, "time", 1.1, "eastype", iTween.EaseType.spring, "islocal", true));
+            iTween.MoveTo(_tempCashBundle, iTween.Hash("y", -34f, "time", 1.1, "easetype", iTween.EaseType.spring, "islocal", true));
             // The collider is enabled so the spawned cash can be picked up.
             _tempCashBundle.GetComponent<BoxCollider2D>().enabled = true;
         }

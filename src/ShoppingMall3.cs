@@ -124,7 +124,7 @@ public class ShoppingMall3 : MonoBehaviour
         if (gumContainer.transform.childCount > 0)
         {
             // The gum moves to the outlet, then ShowGum makes it draggable.
-            iTween.MoveTo(gumContainer.transform.GetChild(0).gameObject, iTween.Hash("x", 0.3f,"y", -145f, "time", 1, "eastype", iTween.EaseType.spring, "islocal", true, "oncomplete", "ShowGum", "oncompletetarget", this.gameObject));
+            iTween.MoveTo(gumContainer.transform.GetChild(0).gameObject, iTween.Hash("x", 0.3f,"y", -145f, "time", 1, "easetype", iTween.EaseType.spring, "islocal", true, "oncomplete", "ShowGum", "oncompletetarget", this.gameObject));
             
         }
     }

@@ -74,13 +74,14 @@ public class SlideController : MonoBehaviour
     /// </summary>
     void EnableBallCollider()
     {
-        Generated = new GameObject();
         Generated = TempBall;
         Destroy(TempBall);
        
        GameObject G2 = new GameObject();
         if (Generated != null)
         {
+            // The empty object is needed only when there is no ball to copy.
+            Destroy(G2);
             G2 = Instantiate(Generated, DragAndDropCaltalia.Instance.ItemParent.transform);
             G2.name = Name;
             

@@ -138,9 +138,9 @@ public class WashRoom : MonoBehaviour
             if (WaterFlow == true)
             {
                 WaterFlow = false;
-                // Turning the flow off works through the WaterFlow flag; the running
-                // WaterFlowAnimation leaves its loop at its next check and hides both images.
-                StopCoroutine(WaterFlowAnimation());
+                // Stopping the running WaterFlowAnimation here keeps a quick off and on from
+                // leaving it to flicker beside the new one.
+                StopCoroutine("WaterFlowAnimation");
                 TapWater.enabled = false;
                 TapWater2.enabled = false;
                 Partical.SetActive(false);
@@ -149,7 +149,7 @@ public class WashRoom : MonoBehaviour
             else
             {
                 WaterFlow = true;
-                StartCoroutine(WaterFlowAnimation());
+                StartCoroutine("WaterFlowAnimation");
                 TapWater.enabled = true;
                 TapWater2.enabled = true;
                 Partical.SetActive(true);
@@ -159,8 +159,7 @@ public class WashRoom : MonoBehaviour
         catch(System.Exception ex) { print(ex.Message); }
     }
     /// <summary>
-    /// Swaps the two tap images every 0.2 s while WaterFlow is true. A full cycle is 0.4 s, so the
-    /// tap can keep flickering for up to that long after the flag is cleared.
+    /// Swaps the two tap images every 0.2 s while WaterFlow is true; turning the tap off stops it.
     /// </summary>
     IEnumerator WaterFlowAnimation()
     {
@@ -221,7 +220,9 @@ public class WashRoom : MonoBehaviour
                     BasinTapWater.enabled = false;
                     waterOn = false;
                     waterOff = true;
-                    StartCoroutine(BasinWaterFlowAnim());
+                    // The fill still running would drain beside this one, so it is stopped first.
+                    StopCoroutine("BasinWaterFlowAnim");
+                    StartCoroutine("BasinWaterFlowAnim");
                     BasinTapWater.GetComponent<AudioSource>().Stop();
                 }
                 else
@@ -229,7 +230,7 @@ public class WashRoom : MonoBehaviour
                     BasinTapWater.enabled = true;
                     waterOn = true;
                     waterOff = false;
-                    StartCoroutine(BasinWaterFlowAnim());
+                    StartCoroutine("BasinWaterFlowAnim");
                     BasinTapWater.GetComponent<AudioSource>().Play();
                 }
             }
@@ -241,7 +242,8 @@ public class WashRoom : MonoBehaviour
                     BasinTapWater2.GetComponent<AudioSource>().Stop();
                     water2_On = false;
                     water2_Off = true;
-                    StartCoroutine(BasinWater2FlowAnim());
+                    StopCoroutine("BasinWater2FlowAnim");
+                    StartCoroutine("BasinWater2FlowAnim");
                 }
                 else
                 {
@@ -249,7 +251,7 @@ public class WashRoom : MonoBehaviour
                     BasinTapWater2.GetComponent<AudioSource>().Play();
                     water2_On = true;
                     water2_Off = false;
-                    StartCoroutine(BasinWater2FlowAnim());
+                    StartCoroutine("BasinWater2FlowAnim");
                 }
             }
         }

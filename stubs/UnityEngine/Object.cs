@@ -186,12 +186,17 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName)
         {
-            return StartCoroutine((IEnumerator)EngineHost.FindMethod(GetType(), methodName, 0).Invoke(this, null));
+            Coroutine coroutine = StartCoroutine((IEnumerator)EngineHost.FindMethod(GetType(), methodName, 0).Invoke(this, null));
+            coroutine.methodName = methodName;
+            return coroutine;
         }
 
-        public void StopCoroutine(IEnumerator routine)
+        /// <summary>
+        /// Stops this behaviour's coroutines that were started by that method name, as Unity does.
+        /// </summary>
+        public void StopCoroutine(string methodName)
         {
-            EngineHost.coroutines.RemoveAll(c => c.routine == routine);
+            EngineHost.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName);
         }
     }
 
@@ -213,6 +218,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string methodName;
         internal bool done;
         int yieldFrame;
         float resumeTime;
