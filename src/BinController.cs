@@ -28,11 +28,11 @@ public class BinController : MonoBehaviour
             collision.GetComponent<BoxCollider2D>().enabled = false;
             collision.gameObject.name = "cokeBottle";
             collision.gameObject.transform.parent = this.gameObject.transform;
-            Invoke("Dealy", 0.1f);
+            Invoke("EnableAnimator", 0.1f);
         }
     }
 
-    void Dealy()
+    void EnableAnimator()
     {
         GetComponent<Animator>().Rebind();
         GetComponent<Animator>().enabled = true;

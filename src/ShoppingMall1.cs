@@ -90,12 +90,12 @@ public class ShoppingMall1 : MonoBehaviour
         gateTeddy.Play();
 
         // The button is disabled for one second so the gate animation cannot be retriggered;
-        // AddDelay re-enables it.
+        // GateTeddyBtnEnabled re-enables it.
         gateTeddy.GetComponent<Button>().enabled = false;
-        Invoke("AddDelay", 1f);
+        Invoke("GateTeddyBtnEnabled", 1f);
     }
 
-    void AddDelay()
+    void GateTeddyBtnEnabled()
     {
         gateTeddy.Stop();
         gateTeddy.GetComponent<Button>().enabled = true;
@@ -107,10 +107,10 @@ public class ShoppingMall1 : MonoBehaviour
         gateGiraff.Play();
 
         gateGiraff.GetComponentInChildren<Button>().enabled = false;
-        Invoke("AddDelay2", 1f);
+        Invoke("GateGiraffBtnEnabled", 1f);
     }
 
-    void AddDelay2()
+    void GateGiraffBtnEnabled()
     {
         gateGiraff.Stop();
         gateGiraff.GetComponentInChildren<Button>().enabled = true;
@@ -125,11 +125,11 @@ public class ShoppingMall1 : MonoBehaviour
            // Disabling the button for two seconds keeps overlapping Invoke calls from stopping the
            // star spin early.
            toyBtn.enabled = false;
-           Invoke("AddDelay3", 2.0f);
+           Invoke("ToyBtnEnabled", 2.0f);
 
     }
 
-    void AddDelay3()
+    void ToyBtnEnabled()
     {
         rotateStar = false;
         toyBtn.enabled = true;
@@ -422,12 +422,12 @@ public class ShoppingMall1 : MonoBehaviour
 
             rotateFoodStar = true;
         foodShopIconBtn.enabled = false;
-        Invoke("AddDelay4", 2.0f);
+        Invoke("FoodShopIconBtnEnabled", 2.0f);
       
 
     }
 
-   private void AddDelay4()
+   private void FoodShopIconBtnEnabled()
     {
         rotateFoodStar = false;
         foodShopIconBtn.enabled = true;

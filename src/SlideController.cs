@@ -39,7 +39,7 @@ public class SlideController : MonoBehaviour
             // As the first sibling it is drawn behind the slide's other UI children.
             collision.gameObject.transform.SetSiblingIndex(0);
             // The slide animation starts 0.1 seconds after the toy is attached.
-            Invoke("Dealy",0.1f);
+            Invoke("PlaySlideAnimation",0.1f);
            
         }
         // Characters stay parented to the slide. The animation they play is chosen by the slide's
@@ -62,7 +62,7 @@ public class SlideController : MonoBehaviour
         }
     }
 
-    void Dealy()
+    void PlaySlideAnimation()
     {
         GetComponent<Animation>().Play();
     }
