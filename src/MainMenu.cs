@@ -19,10 +19,10 @@ public class MainMenu : MonoBehaviour {
 
     void Update() {
         // Rotation is per frame, not per second, so spin speed varies with frame rate.
-        glowPlay.transform.Rotate(0.0f, 0.0f, 1.0f * 1.0f);
-        glowTitle.transform.Rotate(0.0f, 0.0f, 1.0f * 1.0f);
-        sunGlow.transform.Rotate(0.0f, 0.0f, 1.0f * 1.0f);
-        spinner.transform.Rotate(0.0f, 0.0f, -1.0f*3);
+        glowPlay.transform.Rotate(0.0f, 0.0f, 1.0f);
+        glowTitle.transform.Rotate(0.0f, 0.0f, 1.0f);
+        sunGlow.transform.Rotate(0.0f, 0.0f, 1.0f);
+        spinner.transform.Rotate(0.0f, 0.0f, -3.0f);
 
         // Escape only opens the exit panel; a second press while it is open does nothing, so
         // closing is left to the panel's own buttons.

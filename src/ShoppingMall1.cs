@@ -61,15 +61,15 @@ public class ShoppingMall1 : MonoBehaviour
     {
         if (activateEyes)
         {
-            eye1.transform.Rotate(0.0f, 0.0f, 1.0f * 5.0f);
-            eye2.transform.Rotate(0.0f, 0.0f, 1.0f * 5.0f);
+            eye1.transform.Rotate(0.0f, 0.0f, 5.0f);
+            eye2.transform.Rotate(0.0f, 0.0f, 5.0f);
         }
 
         if (rotateStar)
         {
             for (int i = 0; i < stars.Length; i++)
             {
-                stars[i].transform.Rotate(0.0f, 0.0f, 1.0f * 5.0f);
+                stars[i].transform.Rotate(0.0f, 0.0f, 5.0f);
             }
         }
 
@@ -77,7 +77,7 @@ public class ShoppingMall1 : MonoBehaviour
         {
             for (int i = 0; i < foodShopStars.Length; i++)
             {
-                foodShopStars[i].transform.Rotate(0.0f, 0.0f, 1.0f * 5.0f);
+                foodShopStars[i].transform.Rotate(0.0f, 0.0f, 5.0f);
             }
         }
 
@@ -139,7 +139,7 @@ public class ShoppingMall1 : MonoBehaviour
         {
             // Rotating by zero leaves the stars at whatever angle they reached; they are not reset
             // to upright.
-            stars[i].transform.Rotate(0.0f, 0.0f, 0.0f * 1.0f);
+            stars[i].transform.Rotate(0.0f, 0.0f, 0.0f);
         }
     }
     #endregion
@@ -435,7 +435,7 @@ public class ShoppingMall1 : MonoBehaviour
 
         for (int i = 0; i < foodShopStars.Length; i++)
         {
-            foodShopStars[i].transform.Rotate(0.0f, 0.0f, 0.0f * 1.0f);
+            foodShopStars[i].transform.Rotate(0.0f, 0.0f, 0.0f);
         }
     }
     #endregion

@@ -44,7 +44,7 @@ public class ShoppingMall2 : MonoBehaviour
         {
             for (int i = 0; i < musicIcon.Length; i++)
             {
-                musicIcon[i].transform.Rotate(0.0f, 0.0f, 1.0f * 5.0f);
+                musicIcon[i].transform.Rotate(0.0f, 0.0f, 5.0f);
             }
         }
 
