@@ -130,7 +130,7 @@ public class AddAdsIds : MonoBehaviour
         {
             // An exception aborts the rest of Awake, so later statics such as keys and inappObj
             // stay unset.
-            GeneralScript._instance.SendExceptionEmail(e.Message.ToString(), "function not set");
+            GeneralScript._instance.SendExceptionEmail(e.Message, "function not set");
         }
     }
 
@@ -200,7 +200,7 @@ public class AddAdsIds : MonoBehaviour
         }
         catch (Exception e)
         {
-            GeneralScript._instance.SendExceptionEmail(e.Message.ToString(), "function not set");
+            GeneralScript._instance.SendExceptionEmail(e.Message, "function not set");
         }
     }
 
@@ -258,7 +258,7 @@ public class AddAdsIds : MonoBehaviour
         }
         catch (Exception e)
         {
-            GeneralScript._instance.SendExceptionEmail(e.Message.ToString(), "function not set");
+            GeneralScript._instance.SendExceptionEmail(e.Message, "function not set");
         }
     }
     IEnumerator DownloadJson()
@@ -314,12 +314,12 @@ public class AddAdsIds : MonoBehaviour
             AdsIdsDescriptor dataDescriptor = new AdsIdsDescriptor();
             JSONNode root = JSON.Parse(json);
             dataDescriptor.Version = root["Version"].AsInt;
-            JSONArray list = root["AppsList" + (appType)].AsArray;
+            JSONArray list = root["AppsList" + appType].AsArray;
             dataDescriptor.AppsCount = list.Count;
             for (int i = 0; i < list.Count; i++)
             {
                 item = parseItem(list[i]);
-                dataDescriptor.Items.Add((item));
+                dataDescriptor.Items.Add(item);
             }
             return dataDescriptor;
         }

@@ -29,8 +29,7 @@ public class DragAndDropCaltalia : MonoBehaviour
         get
         {
             // get current position of currently selected touch on the screen in 2D space
-            Vector2 position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
-            return position;
+            return Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
         }
     }
     public static DragAndDropCaltalia Instance

@@ -5,7 +5,6 @@ public class SlideController : MonoBehaviour
 {
     GameObject TempBall;
     string Name;
-    GameObject Generated;
 
     // Start is called before the first frame update
     void Start()
@@ -74,15 +73,14 @@ public class SlideController : MonoBehaviour
     /// </summary>
     void EnableBallCollider()
     {
-        Generated = TempBall;
         Destroy(TempBall);
        
        GameObject G2 = new GameObject();
-        if (Generated != null)
+        if (TempBall != null)
         {
             // The empty object is needed only when there is no ball to copy.
             Destroy(G2);
-            G2 = Instantiate(Generated, DragAndDropCaltalia.Instance.ItemParent.transform);
+            G2 = Instantiate(TempBall, DragAndDropCaltalia.Instance.ItemParent.transform);
             G2.name = Name;
             
             G2.GetComponent<Image>().enabled = true;
