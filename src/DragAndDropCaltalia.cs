@@ -11,7 +11,7 @@ public class DragAndDropCaltalia : MonoBehaviour
     public GameObject draggedObject;
     Vector2 touchOffset;
     public GameObject ItemParent;
-    GameObject temp;
+    GameObject previousParent;
     public AudioSource dropSound;
     public AudioSource bucketSound;
     public ScrollRect CurrentScroll;
@@ -210,7 +210,7 @@ public class DragAndDropCaltalia : MonoBehaviour
                                                         draggedObject.GetComponent<BoxCollider2D>().isTrigger = true;
                                                         if (draggedObject.transform.parent != null)
                                                         {
-                                                            temp = draggedObject.transform.parent.gameObject;
+                                                            previousParent = draggedObject.transform.parent.gameObject;
 
                                                         }
                                                         if (draggedObject.GetComponent<RectTransform>())
