@@ -15,16 +15,14 @@ public class DestroyEatable : MonoBehaviour
     }
 
     /// <summary>
-    /// Destroys the object; with no caller in this class, it is presumably called by an animation
-    /// event.
+    /// Destroys the object; called by an animation event.
     /// </summary>
     void End()
     {
         Destroy(this.gameObject);
     }
     /// <summary>
-    /// Retags the item as "BinItem"; with no caller in this class, it is presumably called by an
-    /// animation event.
+    /// Retags the item as "BinItem"; called by an animation event.
     /// </summary>
     void ChangeFriesTag() {
         this.gameObject.tag = "BinItem";

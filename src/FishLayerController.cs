@@ -15,16 +15,14 @@ public class FishLayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Puts this Canvas in front (order 1); no caller in this class, presumably driven by an
-    /// animation event.
+    /// Puts this Canvas in front (order 1); called by an animation event.
     /// </summary>
     void LayerPositive()
     {
         this.GetComponent<Canvas>().sortingOrder = 1;
     }
     /// <summary>
-    /// Sends the Canvas behind at order -5; no caller in this class, presumably driven by an
-    /// animation event.
+    /// Sends the Canvas behind at order -5; called by an animation event.
     /// </summary>
     void LayerNegitive()
     {

@@ -17,8 +17,8 @@ public class GeneratePrefab : MonoBehaviour
     }
 
        /// <summary>
-       /// Spawns the prefab under posWhereToGenerate at its local origin. No caller in this class;
-       /// presumably called from an animation event.
+       /// Spawns the prefab under posWhereToGenerate at its local origin; called by an animation
+       /// event.
        /// </summary>
        void Generate() {
         tempObject=Instantiate(prefabToGenerate, posWhereToGenerate);

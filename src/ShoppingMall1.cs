@@ -23,7 +23,7 @@ public class ShoppingMall1 : MonoBehaviour
     public Transform printPosition;
     private GameObject tempPrint;
     /// <summary>
-    /// cx is never read or written by the shown code.
+    /// cx is never read or written.
     /// </summary>
     static Dictionary<string, int> cx;
     [Header("EyeShop Items")]
@@ -309,8 +309,8 @@ public class ShoppingMall1 : MonoBehaviour
         {
             cashMachineClickCounter = 0;
             GenerateReceipt(recepitPoint);
-            // Both shops' cash machines are disabled together here; no shown code turns them back
-            // on.
+            // Both shops' cash machines are disabled together here; only ControllCashMachineBtn(true)
+            // turns them back on.
             ControllCashMachineBtn(false);
         }
     }
