@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class SlideController : MonoBehaviour
 {
     GameObject TempBall;
-    string Name;
+    string ballName;
 
     // Start is called before the first frame update
     void Start()
@@ -21,7 +21,7 @@ public class SlideController : MonoBehaviour
     /// <summary>
     /// A Player-tagged toy is released from dragging and frozen with gravity 0 and velocity 0. Its
     /// collider is turned off, it is renamed "Bunny" and parented under the slide. Its real name is
-    /// kept in Name for the copy made later.
+    /// kept in ballName for the copy made later.
     /// </summary>
     private void OnTriggerEnter2D(Collider2D collision)
     {
@@ -31,7 +31,7 @@ public class SlideController : MonoBehaviour
             collision.GetComponent<Rigidbody2D>().gravityScale = 0;
             collision.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             TempBall = collision.gameObject;
-            Name = collision.gameObject.name;
+            ballName = collision.gameObject.name;
             collision.enabled = false;
             collision.gameObject.name = "Bunny";
               collision.gameObject.transform.parent = gameObject.transform;
@@ -81,7 +81,7 @@ public class SlideController : MonoBehaviour
             // The empty object is needed only when there is no ball to copy.
             Destroy(G2);
             G2 = Instantiate(TempBall, DragAndDropCaltalia.Instance.ItemParent.transform);
-            G2.name = Name;
+            G2.name = ballName;
             
             G2.GetComponent<Image>().enabled = true;
             G2.GetComponent<BoxCollider2D>().enabled = true;
